@@ -1,0 +1,10 @@
+//
+public enum WaterQuality
+{
+	/// <summary>
+	/// Declared high to low, but values rise with quality, so Low is 0 and the default.
+	/// </summary>
+	High = 2,
+	Medium = 1,
+	Low = 0,
+}
