@@ -158,6 +158,18 @@ public class EigButtonsInput : MonoBehaviour
 			actionForCurentActiveMenu("down");
 			}
 			//
+		// left
+		if(newHorizontal>0)
+			{
+			actionForCurentActiveMenu("left");
+			}
+		//
+		// right
+		if(newHorizontal<0)
+			{
+			actionForCurentActiveMenu("right");
+			}
+			//
 		// select
 		if (Input.GetButtonDown("select"))
 			{

@@ -45,7 +45,7 @@ public class FPS01ObjectTrigger : MonoBehaviour {
 	{
 		// Story-only triggers remove themselves for good in any other mode, even if touched by a
 		// non-player collider.
-		if( isInStorylineMode && ( FPS01Engine.refToFPS01Engine.currentLevelMode != FPS01Engine.LevelMode.StoryLine_LevelMode ) )
+		if( isInStorylineMode && ( FPS01Engine.refToFPS01Engine.currentLevelMode != NothingLevelMode.STORYLINE ) )
 		{
 			this.gameObject.SetActive( false );
 			return;
