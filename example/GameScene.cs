@@ -206,6 +206,8 @@ public static class GameScene
 		engine.brokenGlassFX = Effect<CameraFilterPack_TV_BrokenGlass>(camera);
 		mainEngine.vhsTrackingFx = Effect<CameraFilterPack_Distortion_Dream>(camera);
 		engine.useArtefactFxFlag = true;
+		engine.isTimeResult = false;
+		engine.lowerBetter = false;
 
 		GameObject vrRig = Make("VrRig", playerObject.transform);
 		FPS01VrSetSameObjectPositionAndRotation pointer = Make("VrPointer", vrRig.transform).AddComponent<FPS01VrSetSameObjectPositionAndRotation>();
