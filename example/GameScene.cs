@@ -141,7 +141,6 @@ public static class GameScene
 		if(!last)
 		{
 			FPS01ObjectTrigger next = Trigger("NextLevelTrigger", level, 8, 12);
-			next.transform.localEulerAngles = new Vector3(0, 90, 0);
 			next.GetComponent<BoxCollider>().size = new Vector3(1, 2, 4);
 			next.isStorylineNextLevelTrigger = true;
 		}
