@@ -16,6 +16,9 @@ public abstract class SceneTest : IDisposable
 		Time.timeScale = 1;
 		Cursor.visible = true;
 		Input.axes.Clear();
+		Input.heldButtons.Clear();
+		Input.heldKeys.Clear();
+		Input.mouseButtonHeld = false;
 		Input.multiTouchEnabled = false;
 		Input.touches = new Touch[0];
 		SteamPlatform.unlockedAchievements.Clear();
