@@ -120,11 +120,12 @@ namespace UnityEngine
 					CopyFields(pair.Key, pair.Value, map);
 			}
 			building = wasBuilding;
+			HashSet<Object> clones = new HashSet<Object>(map.Values);
 			if(!building)
 			{
 				foreach(Component component in components.ToArray())
 				{
-					if(map.ContainsValue(component) && component.gameObject.activeInHierarchy)
+					if(clones.Contains(component) && component.gameObject.activeInHierarchy)
 						Wake(component as MonoBehaviour);
 				}
 			}

@@ -13,13 +13,10 @@ namespace UnityEngine
 		/// </summary>
 		public static float deltaTime;
 		public static float timeScale = 1;
-
-		public static float time { get { return (float)Host.clock; } }
 	}
 
 	public enum KeyCode
 	{
-		None,
 		A,
 		BackQuote,
 	}
@@ -166,7 +163,7 @@ namespace UnityEngine
 
 		public static float Range(float min, float max)
 		{
-			return min + (float)generator.NextDouble() * (max - min);
+			return min + generator.Next(0, 1000001) / 1000000f * (max - min);
 		}
 	}
 
