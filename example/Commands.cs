@@ -121,6 +121,8 @@ public static class Commands
 	public static string Show()
 	{
 		List<string> lines = new List<string>();
+		List<string> panels = new List<string>();
+		List<string> effects = new List<string>();
 		foreach(Component component in Host.Find<Component>())
 		{
 			SpriteText label = component as SpriteText;
@@ -128,11 +130,6 @@ public static class Commands
 			string text = label != null ? label.Text : button != null ? button.Text : null;
 			if(text != null && text.Trim() != string.Empty)
 				lines.Add(component.name + ": " + text.Replace("\n", " / "));
-		}
-		List<string> panels = new List<string>();
-		List<string> effects = new List<string>();
-		foreach(Component component in Host.Find<Component>())
-		{
 			if(component is UIPanel)
 				panels.Add(component.name);
 			if(component.GetType().Name.StartsWith("CameraFilterPack") && ((Behaviour)component).enabled)

@@ -57,15 +57,7 @@ namespace UnityEngine
 
 		private static List<T> Live<T>() where T : Component
 		{
-			List<T> result = new List<T>();
-			foreach(Component component in Host.components)
-			{
-				T live = component as T;
-				Behaviour behaviour = component as Behaviour;
-				if(live != null && component.gameObject.inScene && component.gameObject.activeInHierarchy && (behaviour == null || behaviour.enabled))
-					result.Add(live);
-			}
-			return result;
+			return Host.Find<T>().FindAll(component => !(component is Behaviour) || (component as Behaviour).enabled);
 		}
 
 		internal static void Step(float step)
