@@ -151,7 +151,6 @@ public class AnimateRotationEuler : EZAnimation
 		transform.localEulerAngles = start + delta * interpolator(t, 0, 1, duration);
 		if(elapsed >= duration)
 		{
-			enabled = false;
 			Destroy(this);
 			if(completion != null)
 				completion(this);
