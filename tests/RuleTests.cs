@@ -102,6 +102,15 @@ public class RuleTests : SceneTest
 	}
 
 	[Fact]
+	public void ALevelStartedAfterLongInTheMenusKeepsThePlayerOnTheFloor()
+	{
+		Start();
+		Run("wait 20", "tap titleEndless", "wait 1", "tap endlessPlay", "wait 1.5");
+		Assert.Equal(1, PlayerPosition.y, 1);
+		Assert.False(Engine.isOnGameOver);
+	}
+
+	[Fact]
 	public void CompletionPercentIsCappedAt99()
 	{
 		PlayFirstLevel();

@@ -22,6 +22,8 @@ namespace UnityEngine
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
+			if(isKinematic)
+				return;
 			velocity += mode == ForceMode.VelocityChange ? force : force * (Host.fixedStep / mass);
 		}
 	}
