@@ -128,6 +128,7 @@ public class MainEngine : MonoBehaviour
 		{
 			continueFromLastCheckpiont();
 			hideCurrentPanel();
+			hideVhsTrackingAnim();
 		}
 		else
 		{

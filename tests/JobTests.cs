@@ -227,6 +227,8 @@ public class JobTests : SceneTest
 		Assert.DoesNotContain("EndlessEndPanel", Show());
 		Assert.Contains("Points: 5:", Show());
 		Assert.InRange(PlayerPosition.z, 1.8f, 3);
+		Run("wait 3");
+		Assert.DoesNotContain("Distortion_Dream", Show());
 		RunUntil(() => Engine.isOnGameOver);
 		Run("wait 0.1");
 		Assert.Contains("EndlessEndPanel, GameOverContent", Show());
