@@ -276,6 +276,7 @@ public class MainEngine : MonoBehaviour
 		int deathsCounter=GetDeathsCounter();
 		deathsCounter++;
 		SaveDeathsCouner(deathsCounter);
+		CheckDeathTrophies(deathsCounter);
 	}
 	
 	public void ChangeSoundVolume (float newSoundVolume)
@@ -478,6 +479,17 @@ public class MainEngine : MonoBehaviour
 			if(trophiesScoreArray[i].trophyValue<=newScoreVal)
 			{
 				UnlockTrophy(trophiesScoreArray[i]);
+			}
+		}
+	}
+	
+	private void CheckDeathTrophies (int newDeathsVal)
+	{
+		for (int i = 0; i < trophiesDeathArray.Length; i++) 
+		{
+			if(trophiesDeathArray[i].trophyValue<=newDeathsVal)
+			{
+				UnlockTrophy(trophiesDeathArray[i]);
 			}
 		}
 	}

@@ -289,6 +289,10 @@ public class JobTests : SceneTest
 		Assert.Contains("statisticsTitle: **statistics", Show());
 		Run("tap trophiesBack", "wait 1");
 		Assert.Contains("panels: TitleScreen, TitleMenu", Show());
+		Run("tap titleEndless", "wait 0.5", "tap endlessPlay");
+		RunUntil(() => Engine.isOnGameOver);
+		Run("button menu", "wait 3", "tap titleTrophies", "wait 1.5", "tap trophy_death1", "wait 1");
+		Assert.Contains("detailsInstruction: reach death1 / ACHIEVED", Show());
 	}
 
 	[Fact]
