@@ -63,8 +63,8 @@ public class FPS01Engine : SimpleGameEngine
     public AudioClip[] storyIntroAudioClips;
 
     /// <summary>
-    /// Gates all turn input. It is true only between EnableGameplay or a restart and the next pause
-    /// or title screen.
+    /// Gates all turn input. It is true only between EnableGameplay or a restart and the next pause,
+    /// death or title screen.
     /// </summary>
     private bool canPlayerPlay;
     public GameObject TapToStartGameObject;
@@ -512,8 +512,8 @@ public class FPS01Engine : SimpleGameEngine
                 }
             }
 
-            // Depends on onPlayerDied having set DIED. GetButton stays true while held, so
-            // playAgain can be called on several frames.
+            // Depends on onPlayerDied having set DIED. Only a new press restarts, so a button held
+            // through the death does not skip the death screen.
             if (currentState == MiniGameState.DIED)
             {
                 //on editor
@@ -527,7 +527,7 @@ public class FPS01Engine : SimpleGameEngine
                     vrDownSpriteText.Text = " ";
                 }
 
-                if (Input.GetButton("gamepad_left"))
+                if (Input.GetButtonDown("gamepad_left"))
                 {
                     headControlsGameObject.SetActive(false);
 
@@ -536,7 +536,7 @@ public class FPS01Engine : SimpleGameEngine
                     vrDownSpriteText.Text = " ";
                 }
 
-                if (Input.GetButton("gamepad_right"))
+                if (Input.GetButtonDown("gamepad_right"))
                 {
                     headControlsGameObject.SetActive(false);
 
@@ -644,6 +644,7 @@ public class FPS01Engine : SimpleGameEngine
         fpsPlayer.fpsControllerScript.enabled = false;
 
         fpsPlayer.GetComponent<Rigidbody>().isKinematic = true;
+        canPlayerPlay = false;
         // Sets state to DIED, which HandleUpdateForVr checks for restart input.
         onPlayerDied(fpsPlayer);
 

@@ -15,10 +15,9 @@ public class FPS01SelectLevelGUI : MonoBehaviour
 	private int selectedLevelId=0;
 	private int selectedIndex=0;
 	/// <summary>
-	/// Only indices 0 and 1 map to a button, so 2 and 3 leave the previous selectedButtonRef in
-	/// place.
+	/// Index 0 is the back button and 1 the play button.
 	/// </summary>
-	private int buttonsNum=4;
+	private int buttonsNum=2;
 	private UIButton3D selectedButtonRef;
 	private Vector3 lastMousePosition;
 	private bool wasStartPressed=true;

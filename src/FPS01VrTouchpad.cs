@@ -8,9 +8,13 @@ public class FPS01VrTouchpad : MonoBehaviour
     void Start()
     {
         OVRTouchpad.Create();
-        // Subscribes to a static event and never unsubscribes, so a destroyed instance would still
-        // receive callbacks.
+        // Subscribes to a static event; OnDestroy unsubscribes.
         OVRTouchpad.TouchHandler += TouchEventCallback;
+    }
+
+    void OnDestroy()
+    {
+        OVRTouchpad.TouchHandler -= TouchEventCallback;
     }
 
     void TouchEventCallback(object sender, System.EventArgs args)

@@ -401,6 +401,7 @@ public class MainEngine : MonoBehaviour
 		}	
 		
 		//restart the firsts level
+		currentLevelID=0;
 		GameObject vr=Instantiate(gameLevelsArray[0].gameObject) as GameObject;
 		currentLevel=vr.GetComponent<FPS01GameLevel>();		
 		

@@ -102,8 +102,8 @@ public class MouseInputHandler : InputHandler
 	            {
 	                for (int i = 0; i < Input.touchCount; i++)
 	                {
-	                    // Any touch other than the tracked finger ends processing for this frame;
-	                    // it takes over tracking only in the frame it begins.
+	                    // A touch other than the tracked finger takes over tracking, and ends processing
+	                    // for this frame, only in the frame it begins.
 	                    if (Input.touches[i].fingerId != currentFingerId)
 	                    {
 	                        if (Input.touches[i].phase == TouchPhase.Began)
@@ -118,8 +118,8 @@ public class MouseInputHandler : InputHandler
 	                                currentState = State.RIGHT_PRESSED;
 	                            }
 								
+	                            return;
 	                        }
-	                        return;
 	                    }
 	                }
 
@@ -157,6 +157,12 @@ public class MouseInputHandler : InputHandler
         {
             if (Input.GetMouseButton(0))
             {
+				// Holds in the top band are ignored, the same as presses.
+				if(Input.mousePosition.y>(inputYPercentScreen*Screen.height))
+				{
+					return false;
+				}
+				
                 if (dir == Direction.LEFT)
                 {
                     return this.onLeft(Input.mousePosition.x);

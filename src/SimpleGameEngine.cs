@@ -54,7 +54,7 @@ public abstract class SimpleGameEngine : MonoBehaviour
 #region UTILITIES	
 	protected void updateTime(bool count)
 	{
-		if(isTimeResult && timeLabel!=null)
+		if(isTimeResult)
 		{
 			if(count)
 			{
@@ -74,7 +74,8 @@ public abstract class SimpleGameEngine : MonoBehaviour
 				}
 			}
 					
-			timeLabel.Text=string.Empty+formatTime(timePlay);
+			if(timeLabel!=null)
+				timeLabel.Text=string.Empty+formatTime(timePlay);
 		}
 	}
 	

@@ -107,6 +107,8 @@ public class JobTests : SceneTest
 		Run("axis Horizontal 1", "wait 0.1", "axis Horizontal 0", "wait 1");
 		Assert.Contains("selectCounter: 02/02", Show());
 		Assert.Contains("selectPlay: start", Show());
+		Run("axis Vertical -1", "wait 0.1", "axis Vertical 0", "wait 0.1", "axis Vertical -1", "wait 0.1", "axis Vertical 0", "wait 1");
+		Assert.Contains("selectBack: > <back", Show());
 		Run("tap selectPlay", "wait 0.5");
 		Assert.Contains("Points: 0:0%:2:", Show());
 		Assert.DoesNotContain("selectCounter", Show());
@@ -339,10 +341,19 @@ public class JobTests : SceneTest
 		Run("head 0", "wait 0.1", "swipe right", "wait 0.4");
 		Assert.Equal(0, Heading, 3);
 		Assert.Contains("VrPoints: 2:1:", Show());
+		Input.heldButtons.Add("gamepad_left");
 		RunUntil(() => Engine.isOnGameOver);
-		Run("button gamepad_left", "wait 0.2");
+		Run("wait 0.2", "swipe right", "wait 0.4");
+		Assert.True(Engine.isOnGameOver);
+		Assert.Equal(0, Heading, 3);
+		Input.heldButtons.Clear();
+		Run("wait 0.1", "button gamepad_left", "wait 0.2");
 		Assert.False(Engine.isOnGameOver);
 		Assert.DoesNotContain("VrHeadControls", Show());
+		SpriteText oldSwipeLabel = GameObject.Find("VrTouchpadText").GetComponent<SpriteText>();
+		RunUntil(() => Engine.isOnGameOver);
+		Run("button menu", "wait 1", "swipe left");
+		Assert.Equal("RIGHT SWIPE\n", oldSwipeLabel.Text);
 	}
 
 	[Fact]

@@ -72,6 +72,11 @@ public class RuleTests : SceneTest
 		Input.touches = new Touch[] { new Touch { position = new Vector2(10, Screen.height - 10), phase = TouchPhase.Began, fingerId = 3 } };
 		Run("wait 0.5");
 		Assert.Equal(0, Heading, 3);
+		Input.touches = new Touch[] { new Touch { position = new Vector2(10, 100), phase = TouchPhase.Stationary, fingerId = 2 }, new Touch { position = new Vector2(Screen.width * 0.75f, 100), phase = TouchPhase.Began, fingerId = 4 } };
+		Run("wait 0.02");
+		Input.touches[1].phase = TouchPhase.Stationary;
+		Run("wait 0.5");
+		Assert.Equal(90, Heading, 3);
 	}
 
 	[Fact]

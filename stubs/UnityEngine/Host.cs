@@ -65,6 +65,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void LoadScene()
 		{
+			SendOnDestroy(components.ToArray());
 			sceneObjects.Clear();
 			components.Clear();
 			invokes.Clear();
@@ -91,6 +92,16 @@ namespace UnityEngine
 			}
 			if(behaviour.enabled)
 				behaviour.SendMessageToSelf("OnEnable");
+		}
+
+		private static void SendOnDestroy(IEnumerable<Component> destroyed)
+		{
+			foreach(Component component in destroyed)
+			{
+				MonoBehaviour behaviour = component as MonoBehaviour;
+				if(behaviour != null && behaviour.awoken)
+					behaviour.SendMessageToSelf("OnDestroy");
+			}
 		}
 
 		internal static void ActivationChanged(GameObject gameObject, bool nowActive)
@@ -290,6 +301,7 @@ namespace UnityEngine
 			}
 			foreach(Component component in removed)
 				components.Remove(component);
+			SendOnDestroy(removed);
 			invokes.RemoveAll(i => removed.Contains(i.target));
 		}
 	}
