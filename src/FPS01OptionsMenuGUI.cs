@@ -103,8 +103,8 @@ public class FPS01OptionsMenuGUI : MonoBehaviour {
 		soundButton.GetComponent<EigButtonLabelAnimator>().AnimateButton3dLabel(soundButton , soundValue , 6);
 		languageButton.GetComponent<EigButtonLabelAnimator>().AnimateButton3dLabel(languageButton , languageValue , 7);
 
-		// Tells the input engine that menu 5 (this options menu) now receives navigation input.
-		EigButtonsInput.refToInputEngine.ChangeActiveMenu(5);
+		// Tells the input engine that this options menu now receives navigation input.
+		EigButtonsInput.refToInputEngine.ChangeActiveMenu(EigButtonsInput.MENU_OPTIONS);
 	}
 
 	void Start() 

@@ -121,8 +121,7 @@ public class FPS01SelectLevelGUI : MonoBehaviour
 		levelTitleButton.GetComponent<EigButtonLabelAnimator>().AnimateButton3dLabel(levelTitleButton , levelTitleCaption , 4);
 		playButton.GetComponent<EigButtonLabelAnimator>().AnimateButton3dLabel(playButton , playCaption , 5);
 
-		// Menu 3 is the level select menu for the input engine.
-		EigButtonsInput.refToInputEngine.ChangeActiveMenu(3);
+		EigButtonsInput.refToInputEngine.ChangeActiveMenu(EigButtonsInput.MENU_SELECT_LEVEL);
 	}
 
 	void Start() 

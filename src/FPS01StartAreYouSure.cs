@@ -81,8 +81,7 @@ public class FPS01StartAreYouSure : MonoBehaviour
 		yesButton.GetComponent<EigButtonLabelAnimator>().AnimateButton3dLabel(yesButton , yesCaption , 7);
 		noButton.GetComponent<EigButtonLabelAnimator>().AnimateButton3dLabel(noButton , noCaption , 8);
 
-		// Menu 4 is this confirmation prompt.
-		EigButtonsInput.refToInputEngine.ChangeActiveMenu(4);
+		EigButtonsInput.refToInputEngine.ChangeActiveMenu(EigButtonsInput.MENU_YOU_SURE_START);
 	}
 
 	void Start() 

@@ -109,7 +109,7 @@ public class FPS01StorylineMenuGUI : MonoBehaviour
 			backButton.gameObject.SetActive(true);
 			selectLevelButton.gameObject.SetActive(true);
 			
-			EigButtonsInput.refToInputEngine.ChangeActiveMenu(2);
+			EigButtonsInput.refToInputEngine.ChangeActiveMenu(EigButtonsInput.MENU_STORYLINE);
 		} else
 		{
 			// With two entries index 1 means New Game; a stale index 2 or 3 would keep the
@@ -137,7 +137,7 @@ public class FPS01StorylineMenuGUI : MonoBehaviour
 			backButton.gameObject.SetActive(true);
 			selectLevelButton.gameObject.SetActive(false);
 			
-			EigButtonsInput.refToInputEngine.ChangeActiveMenu(2);
+			EigButtonsInput.refToInputEngine.ChangeActiveMenu(EigButtonsInput.MENU_STORYLINE);
 		}
 	}
 
