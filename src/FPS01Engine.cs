@@ -755,9 +755,7 @@ public class FPS01Engine : SimpleGameEngine
     /// </summary>
     int CalculateLevelCompletionPercent()
     {
-        int calculatedPercent = 0;
-
-        calculatedPercent = (int)Mathf.Floor(( (float)GetTurnNumber() / (float)mainEngine.currentLevel.levelTurnsTo100) * 100);
+        int calculatedPercent = (int)Mathf.Floor(( (float)GetTurnNumber() / mainEngine.currentLevel.levelTurnsTo100) * 100);
 
         if (calculatedPercent >= 100)
         {

@@ -258,8 +258,7 @@ public class MainEngine : MonoBehaviour
 	{
 		int storedGamePlayMinutes=gameManager.getStoredGameplayMinutes();
 		// Example: 40 stored minutes plus 5 this session returns 45.
-		int fullGameplayMinutes=storedGamePlayMinutes+gameplayTimeMinutes;
-		return fullGameplayMinutes;
+		return storedGamePlayMinutes+gameplayTimeMinutes;
 	}
 	
 	public void StoreGameplayMinutes ()
@@ -514,19 +513,15 @@ public class MainEngine : MonoBehaviour
 	
 	public string CheckIfTrophyWasUnlocked (FPS01TrophiesAchievementGUI trophyObject)
 	{
-		string unlockedDate=gameManager.GetIsTrophyUnlocked(trophyObject.trophyKey);
-		
-		return unlockedDate;
+		return gameManager.GetIsTrophyUnlocked(trophyObject.trophyKey);
 	}
 	
 	public int GetStorylineProgress ()
 	{
 		
 		SetLastUnlockedLevelID();//update last unlocked level
-		int temp=lastUnlockedLevelID;
 		// Example: 3 unlocked of 10 story levels gives 30; the fraction is truncated, not rounded.
-		int percentage=(int)(((float)temp/(float)storyLineLevelsNum) * 100.00f);  
-		return percentage;
+		return (int)(((float)lastUnlockedLevelID/storyLineLevelsNum) * 100.00f);
 	}
 	
 	public float GetBestResultForGameLevel (string levelKey)
@@ -688,10 +683,10 @@ public class MainEngine : MonoBehaviour
 		// Example: val 75.25 gives total 75, so 1 minute and 15 seconds with 25 hundredths:
 		// "1:15:25". Under a minute no minute part is shown, so 3.0625 gives "3:06".
 		int total=(int)(time/100.0f);
-		int minuti=(int)(total/60);
+		int minuti=total/60;
 		int secondi=total%60;
 		
-		int rest=(int)(time-((int)((int)total*100)));
+		int rest=(int)(time-total*100);
 		
 		string divisore=rest<10?":0":":";
 		

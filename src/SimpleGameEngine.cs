@@ -106,10 +106,10 @@ public abstract class SimpleGameEngine : MonoBehaviour
 	{
 		float time=val*100f;
 		int total=(int)(time/100.0f);
-		int minuti=(int)(total/60);
+		int minuti=total/60;
 		int secondi=total%60;
 		
-		int rest=(int)(time-((int)((int)total*100)));
+		int rest=(int)(time-total*100);
 		
 		string divisore=rest<10?":0":":";
 		
