@@ -188,7 +188,7 @@ public class EigButtonsInput : MonoBehaviour
 		// select sets actionInt to 1. Unknown names reach the menu with all zeros and do nothing.
 		int actionInt = 0;
 		//
-		int tmpHorizontal = 0;
+		int horChangeDir = 0;
 		//
 		//
 		if(actionName=="up")
@@ -196,14 +196,14 @@ public class EigButtonsInput : MonoBehaviour
 		if(actionName=="down")
 			changeSelectedIndex = 1;
 		if(actionName=="left")
-			tmpHorizontal = -1;
+			horChangeDir = -1;
 		if(actionName=="right")
-			tmpHorizontal = 1;
+			horChangeDir = 1;
 		if(actionName=="select")
 		{
 			changeSelectedIndex = 0;
 			//
-			tmpHorizontal = 0;
+			horChangeDir = 0;
 			actionInt = 1;
 		}
 		//
@@ -239,7 +239,7 @@ public class EigButtonsInput : MonoBehaviour
 		if(currentActiveGuiMenu == MENU_SELECT_LEVEL)
 		{
 			//
-			selectLevelGUI.ChangeSelectedIndex(changeSelectedIndex, actionInt, tmpHorizontal);
+			selectLevelGUI.ChangeSelectedIndex(changeSelectedIndex, actionInt, horChangeDir);
 			//
 		}
 		#endregion MENU_SELECT_LEVEL
@@ -248,7 +248,7 @@ public class EigButtonsInput : MonoBehaviour
 		if(currentActiveGuiMenu == MENU_YOU_SURE_START)
 		{
 			//
-			startAreYouSureGUI.ChangeSelectedIndex(changeSelectedIndex, actionInt, tmpHorizontal);
+			startAreYouSureGUI.ChangeSelectedIndex(changeSelectedIndex, actionInt, horChangeDir);
 			//
 		}
 		#endregion MENU_YOU_SURE_START
@@ -266,7 +266,7 @@ public class EigButtonsInput : MonoBehaviour
 		if(currentActiveGuiMenu == MENU_TROPHIES)
 		{
 			//
-			trophiesGUI.ChangeSelectedIndex(changeSelectedIndex, actionInt, tmpHorizontal);
+			trophiesGUI.ChangeSelectedIndex(changeSelectedIndex, actionInt, horChangeDir);
 			//
 		}
 		#endregion MENU_TROPHIES

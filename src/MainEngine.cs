@@ -377,8 +377,8 @@ public class MainEngine : MonoBehaviour
 		}	
 		// A fresh copy of the prefab is made each time, so no level state carries over from the
 		// last attempt; currentLevelID must index gameLevelsArray.
-		GameObject vr=Instantiate(gameLevelsArray[currentLevelID].gameObject) as GameObject;
-		currentLevel=vr.GetComponent<FPS01GameLevel>();		
+		GameObject levelGameObject=Instantiate(gameLevelsArray[currentLevelID].gameObject) as GameObject;
+		currentLevel=levelGameObject.GetComponent<FPS01GameLevel>();		
 		
 		engine.SetPlayerOnRestartPosition(currentLevel,saveScore,startGameplay);
 	}
@@ -401,8 +401,8 @@ public class MainEngine : MonoBehaviour
 		
 		//restart the firsts level
 		currentLevelID=0;
-		GameObject vr=Instantiate(gameLevelsArray[0].gameObject) as GameObject;
-		currentLevel=vr.GetComponent<FPS01GameLevel>();		
+		GameObject levelGameObject=Instantiate(gameLevelsArray[0].gameObject) as GameObject;
+		currentLevel=levelGameObject.GetComponent<FPS01GameLevel>();		
 		
 		engine.SetPlayerOnRestartPosition(currentLevel);
 	}
@@ -694,16 +694,16 @@ public class MainEngine : MonoBehaviour
 		return minuteText+secondi+divisore+rest;
 	}
 	
-	protected void setResultVal(SpriteText tt,float val)
+	protected void setResultVal(SpriteText resultLabel,float val)
 	{
 		if(engine.isTimeResult)
 		{
-			tt.Text=formatTime(val);
+			resultLabel.Text=formatTime(val);
 		}
 		else
 		{
 			// Point results are truncated, so 12.9 shows "12".
-			tt.Text=string.Empty+((int)val);
+			resultLabel.Text=string.Empty+((int)val);
 		}
 	}
 	
