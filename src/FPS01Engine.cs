@@ -396,8 +396,7 @@ public class FPS01Engine : SimpleGameEngine
 
         changePoints(1);
 
-        // Casts to int before the modulo, so a fractional score is truncated first.
-        if (((int)currentPointResult % 5) == 0)
+        if ((currentPointResult % 5) == 0)
         {
             ChangeFxFaderColor();
         }
@@ -811,7 +810,7 @@ public class FPS01Engine : SimpleGameEngine
         checkpointPlayerTransform = new EigCheckpointPlayerTransform();
         checkpointPlayerTransform.position = fpsPlayer.transform.position;
         checkpointPlayerTransform.rotation = fpsPlayer.transform.rotation;
-        checkpointPlayerScore = (int)currentPointResult;
+        checkpointPlayerScore = currentPointResult;
         chceckpointPlayerSpeed = fpsPlayer.fpsControllerScript.autoMoveSpeed;
 		
         isCheckpointOnCurrentLevelSet = true;
